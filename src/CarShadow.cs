@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CarShadow : MonoBehaviour {
+
+	public CarShadow () {}
+
+	
+
+	// Use this for initialization
+
+	void Start () {}
+
+	
+
+	void LateUpdate () {
+
+		transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
+
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChooseLeaderboardBackButton : MenuButton
+{
+	public override void OnClick()
+	{
+		Menu.Activate("Main");
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChooseLeaderboardOneOnOneButton : MenuButton
+{	
+	public override void OnClick()
+	{
+	}
+}

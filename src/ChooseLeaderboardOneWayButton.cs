@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChooseLeaderboardOneWayButton : MenuButton
+{	
+	public override void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChooseLeaderboardTwoWayButton : MenuButton
+{	
+	public override void OnClick()
+	{
+	}
+}

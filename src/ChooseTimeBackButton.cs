@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChooseTimeBackButton : MenuButton
+{
+	public override void OnClick()
+	{
+		Menu.Activate("Choose Type");
+	}
+}

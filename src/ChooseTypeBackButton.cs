@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChooseTypeBackButton : MenuButton
+{
+	public override void OnClick()
+	{
+		Menu.Activate("Garage");
+	}
+}

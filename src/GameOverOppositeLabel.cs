@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameOverOppositeLabel : MenuControl
+{
+	public GUIStyle Style;
+	public Rect Position;
+	
+	public override void Draw()
+	{
+	}
+}

@@ -1,0 +1,4 @@
+public class Global
+{
+    public const float SpeedFactor = 9.0f;
+}

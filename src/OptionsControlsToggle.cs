@@ -1,0 +1,28 @@
+    using UnityEngine;
+
+    public class OptionsControlsToggle : MenuControl
+    {
+        public GUIStyle TiltStyle;
+        public Rect TiltPosition;
+
+        public GUIStyle TouchStyle;
+        public Rect TouchPosition;
+
+        public override void Draw()
+        {
+            bool isTitled = GameInfo.Instance.ControlType == PlayerControlType.Tilt;
+            bool isTouch = GameInfo.Instance.ControlType == PlayerControlType.Touch;
+
+            bool toggledTilt = GUI.Toggle(TiltPosition, isTitled, string.Empty, TiltStyle);
+            if (!isTitled && toggledTilt)
+            {
+                GameInfo.Instance.ControlType = PlayerControlType.Tilt;
+            }
+
+            bool toggledTouch = GUI.Toggle(TouchPosition, isTouch, string.Empty, TouchStyle);
+            if (!isTouch && toggledTouch)
+            {
+                GameInfo.Instance.ControlType = PlayerControlType.Touch;
+            }
+        }
+    }

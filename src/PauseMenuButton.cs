@@ -1,0 +1,7 @@
+    public class PauseMenuButton : MenuButton
+    {
+        public override void OnClick()
+        {
+            GameManager.Instance.Quit();
+        }
+    }

@@ -1,0 +1,7 @@
+    public class PauseRestartButton : MenuButton
+    {
+        public override void OnClick()
+        {
+            GameManager.Instance.Restart();
+        }
+    }

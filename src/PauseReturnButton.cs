@@ -1,0 +1,7 @@
+    public class PauseReturnButton : MenuButton
+    {
+        public override void OnClick()
+        {
+            GameManager.Instance.Unpause();
+        }
+    }

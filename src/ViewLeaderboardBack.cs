@@ -1,0 +1,7 @@
+    public class ViewLeaderboardBack : MenuButton
+    {
+        public override void OnClick()
+        {
+            Menu.Activate("Choose Leaderboard");
+        }
+    }
