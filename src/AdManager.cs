@@ -387,6 +387,10 @@ public class AdManager : MonoBehaviour
                         Menu.Instance.Activate("Main");
                         startedPop = false;
                     }
+                    else
+                    {
+                        StoreManager.Instance.BillingHandlerRewardedVideoSucceeded();
+                    }
                 }
                 else {
                     playerContinues = true;

@@ -32,6 +32,16 @@ public class BillingHandler : MonoBehaviour
 
     }
 
+    private void OnDestroy()
+    {
+        GoogleIABManager.billingSupportedEvent -= GoogleIABManager_billingSupportedEvent;
+        GoogleIABManager.billingNotSupportedEvent -= GoogleIABManager_billingNotSupportedEvent;
+        GoogleIABManager.queryInventorySucceededEvent -= GoogleIABManager_queryInventorySucceededEvent;
+        GoogleIABManager.purchaseFailedEvent -= GoogleIABManager_purchaseFailedEvent;
+        GoogleIABManager.purchaseSucceededEvent -= GoogleIABManager_purchaseSucceededEvent;
+        GoogleIABManager.consumePurchaseSucceededEvent -= GoogleIABManager_consumePurchaseSucceededEvent;
+    }
+
     private void GoogleIABManager_consumePurchaseSucceededEvent(GooglePurchase obj)
     {
 

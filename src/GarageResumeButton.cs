@@ -1,0 +1,7 @@
+public class GarageResumeButton : MenuButton
+{
+	public override void OnClick()
+	{
+		MenuLoading.Instance.Load(string.Empty);
+	}
+}

@@ -1,0 +1,7 @@
+public class GarageWatchAdButton : MenuButton
+{
+	public override void OnClick()
+	{
+		AdManager.Instance.ShowAdByType("offerwall");
+	}
+}
