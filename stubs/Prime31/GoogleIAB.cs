@@ -47,7 +47,7 @@ namespace Prime31
 		public static void purchaseProduct(string sku)
 		{
 			Debug.Log("GoogleIAB: purchaseProduct " + sku);
-			GoogleIABManager.purchaseFailedEvent?.Invoke("Billing unavailable: nothing can be bought on this machine", 3);
+			GoogleIABManager.purchaseFailedEvent?.Invoke("Billing unavailable", 3);
 		}
 
 		public static void consumeProduct(string sku) { Debug.Log("GoogleIAB: consumeProduct " + sku); }

@@ -102,10 +102,10 @@ namespace UnityEngine
 				Frame();
 		}
 
+		/// <summary>Runs frames for that much time at a time scale of 1 (frames go on while time is stopped).</summary>
 		public static void Wait(float seconds)
 		{
-			for (float end = Time.time + seconds; Time.time < end - 1e-4f;)
-				Frame();
+			Frames(Mathf.RoundToInt(seconds * 30));
 		}
 
 		public static void Frame()
@@ -223,7 +223,7 @@ namespace UnityEngine
 			c.go = g;
 			g.components.Add(c);
 			Components.Add(c);
-			if (!building && g.activeInHierarchy)
+			if (!building && !(c is Transform) && g.activeInHierarchy)
 				Awake(c);
 			return c;
 		}
@@ -306,7 +306,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject copy = new GameObject(source.name) { layer = source.layer, active = source.active };
+			GameObject copy = new GameObject(source.name + (parent == null ? "(Clone)" : "")) { layer = source.layer, active = source.active };
 			copy.transform.parentTransform = parent;
 			parent?.children.Add(copy.transform);
 			copy.transform.localPosition = parent == null ? source.transform.position : source.transform.localPosition;
