@@ -8,6 +8,5 @@ public static partial class Scenes
 		Make("HeyZap").AddComponent<HeyZapManager>().appKey = "test-publisher-key";
 		GameObject payment = Make("MobivatePayment");
 		payment.AddComponent<cydarel.Plugins.MobivatePayment.MobivatePayment>().Console = Make("Console", payment.transform).AddComponent<Text>();
-		BuildAds();
 	}
 }
