@@ -154,7 +154,8 @@ public class MenuTests : Play
 		Assert.True(Shows("PURCHASE FAILED"));
 		Assert.True(Menu.Instance.Loading);
 		Assert.True(Logged("HZVideoAd show"));
-		Assert.True(Logged("Kochava: Menu_Billing unavailable_purchase_declined NOT SUBSCRIBED"));
+		Assert.Single(Player.Log, l => l == "Kochava: Menu_Billing unavailable_purchase_declined NOT SUBSCRIBED");
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("ERROR"));
 		Assert.True(Logged("Facebook: fb_mobile_purchase"));
 		Assert.Equal(1000, StoreManager.Instance.Cash);
 
