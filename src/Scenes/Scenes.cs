@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 // Builds each scene of the game with its real classes and inspector values, in build order.

@@ -46,15 +46,12 @@ namespace UnityEngine
 		public float volume = 1, pitch = 1;
 		public bool loop, mute, playOnAwake = true;
 		public AudioRolloffMode rolloffMode;
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 			Debug.Log("sound: " + gameObject.name + " plays " + (clip != null ? clip.name : "nothing") + (loop ? " (loop)" : ""));
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { Debug.Log("sound: " + gameObject.name + " stops"); }
 
 		public void PlayOneShot(AudioClip oneShot)
 		{

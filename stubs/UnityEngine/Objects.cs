@@ -32,7 +32,6 @@ namespace UnityEngine
 		{
 			return Player.Components.OfType<T>().FirstOrDefault(c => !c.destroyed && (c as Component).gameObject.activeInHierarchy);
 		}
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
@@ -49,8 +48,6 @@ namespace UnityEngine
 			transform = AddComponent<Transform>();
 		}
 
-		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
@@ -213,7 +210,6 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.name == name); }

@@ -78,7 +78,6 @@ namespace UnityEngine
 
 		public static int IndexOf(string scene) { return Array.FindIndex(Scenes, s => s.name == scene); }
 		public static void Load(int index) { Pending = index; }
-		public static void Load(string scene) { Load(IndexOf(scene)); }
 		public static void LoadPrefs(string file) { PrefsFile = file; PlayerPrefs.Load(file); }
 
 		static void LoadNow(int index)
@@ -469,15 +468,15 @@ namespace UnityEngine
 					continue;
 				string rest = words.Length > 1 ? words[1] : "";
 				string[] args = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				bool input2 = true;
+				bool runFrames = true;
 				try
 				{
 					switch (words[0])
 					{
 						case "quit": PlayerPrefs.Save(); return;
-						case "frames": Frames(rest == "" ? 1 : int.Parse(rest)); input2 = false; break;
-						case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); input2 = false; break;
-						case "screen": input2 = false; break;
+						case "frames": Frames(rest == "" ? 1 : int.Parse(rest)); runFrames = false; break;
+						case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); runFrames = false; break;
+						case "screen": runFrames = false; break;
 						case "click":
 						case "hold":
 							Action<float, float> act = words[0] == "click" ? (Action<float, float>)Click : Hold;
@@ -497,10 +496,10 @@ namespace UnityEngine
 							object arg = parts.Length < 3 ? null : int.TryParse(parts[2], out int n) ? n : (object)parts[2];
 							Send(parts[0], parts[1], arg);
 							break;
-						default: output.WriteLine("unknown command: " + words[0]); input2 = false; break;
+						default: output.WriteLine("unknown command: " + words[0]); runFrames = false; break;
 					}
 					// Input lands on the next frame; one more frame shows what it did.
-					if (input2)
+					if (runFrames)
 						Frames(2);
 				}
 				catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
