@@ -166,7 +166,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int scene;
-		public bool isDone { get; internal set; }
+		internal bool isDone;
 		public bool allowSceneActivation { get; set; } = true;
 		public float progress { get { return isDone ? 1f : 0.9f; } }
 	}

@@ -65,7 +65,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
 		public Collider collider;
 		public Transform transform { get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform; } }
 	}
@@ -161,7 +160,7 @@ namespace UnityEngine
 				if (Slab(c, ray.origin, ray.direction, radius, out float near, out _) && near >= 0 && near <= maxDistance)
 				{
 					maxDistance = near;
-					hit = new RaycastHit { distance = near, point = ray.origin + ray.direction * near, collider = c };
+					hit = new RaycastHit { distance = near, collider = c };
 					found = true;
 				}
 			return found;
