@@ -44,7 +44,12 @@
 			{
 				if (ExitActive)
 				{
-					GoBack();
+					if (Application.loadedLevel == 2)
+					{
+						GameManager.Instance.Unpause ();
+					} else {
+						GoBack();
+					}
 				}
 				else
 				{

@@ -93,7 +93,8 @@ public class GameManager : MonoBehaviour
 	{
 		Paused = false;
 		Time.timeScale = 1;
-		Menu.Instance.Activate("Ingame");
+		// Back to the screen the back button paused from, ready to pause again.
+		AndroidNativeBackButton.Instance.GoBack();
 	}
 
 	public void Restart()

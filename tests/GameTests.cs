@@ -150,6 +150,11 @@ public class GameTests : Play
 		opponent.transform.position = new Vector3(opponent.transform.position.x, 0, Me.transform.position.z - 200);
 		Player.Frame();
 		Assert.True(opponent.transform.position.z > Me.transform.position.z - 45);
+
+		Me.transform.position = new Vector3(opponent.transform.position.x, 0, Me.transform.position.z);
+		Player.Wait(4);
+		Assert.Equal(Me.MaxDurability, Me.Durability);
+		Assert.True(Mathf.Abs(opponent.transform.position.x - Me.transform.position.x) > 2);
 	}
 
 	[Fact]
@@ -168,6 +173,7 @@ public class GameTests : Play
 		Player.Frame();
 
 		Assert.True(target == null);
+		Assert.True(GameObject.Find("Explosion(Clone)") != null);
 		Assert.Equal(1, GameManager.Instance.Planes);
 		Assert.Equal(ammo - 2, Me.CurrentAmmo);
 		Assert.True(Logged("plays Shot"));
@@ -213,6 +219,10 @@ public class GameTests : Play
 		Assert.True(Shows("$" + Mathf.RoundToInt(score * game.ScoreFactor)));
 		Assert.True(Shows("N/A"));
 		Assert.True(Shows("LEADERBOARDS"));
+
+		Click("STORE");
+		Assert.True(Shows("CASH PACK $10,000"));
+		Assert.False(Shows("WATCH VIDEO FOR $5,000"));
 	}
 
 	[Fact]
@@ -285,18 +295,31 @@ public class GameTests : Play
 		Assert.True(GameManager.Instance.Paused);
 		Assert.Equal(z, Me.transform.position.z);
 
-		Click("RESUME");
+		Player.Key(KeyCode.Escape);
+		Player.Frames(2);
+		Assert.True(Shows("FIRE"), Screen);
 		Player.Wait(1);
 		Assert.True(Me.transform.position.z > z + 5);
 
 		Player.Key(KeyCode.Escape);
-		Player.Frames(4);
+		Player.Frames(2);
+		z = Me.transform.position.z;
+		Click("RESUME");
+		Player.Wait(1);
+		Assert.True(Me.transform.position.z > z + 5);
+
 		Player.Key(KeyCode.Escape);
 		Player.Frames(2);
 		Click("RESTART");
 		Player.Frames(2);
 		Assert.True(Time.timeSinceLevelLoad < 1);
 		Assert.Equal(1, Time.timeScale);
+
+		Die();
+		Player.Key(KeyCode.Escape);
+		Player.Frames(2);
+		Click("RESUME");
+		Assert.True(Shows("GAME OVER"), Screen);
 
 		Player.Key(KeyCode.Escape);
 		Player.Frames(2);

@@ -27,6 +27,8 @@ public static partial class Scenes
 		track.DespawnDistance = 40;
 		track.MinimumGap = 25;
 		track.TrafficPrefabs = new GameObject[2];
+		GameObject explosion = Make("Explosion", prefabs);
+		explosion.AddComponent<ParticleSystem>();
 		for (int i = 0; i < 2; i++)
 		{
 			Car traffic = Body(i == 0 ? "Sedan" : "Van", prefabs, Vector3.zero, CarControlType.Traffic, 8);
@@ -34,15 +36,15 @@ public static partial class Scenes
 			traffic.MaximumSpeed = 12 + i;
 			traffic.AccelerationForce = 5000;
 			traffic.EngineParticles = null;
+			traffic.ExplosionPrefab = explosion;
 			track.TrafficPrefabs[i] = traffic.gameObject;
 		}
 
-		Car player = BuildCar(GameInfo.Instance.SelectedCarIndex, CarControlType.Player, null, new Vector3(track.LaneWidth / 2, 0, 0), 9);
+		Car player = BuildCar(GameInfo.Instance.SelectedCarIndex, CarControlType.Player, null, new Vector3(track.LaneWidth / 2, 0, 0), 10);
 		player.ShootingSound = Clip("Shot");
 		player.ShootingFlashPrefab = Make("Flash", prefabs);
 		player.ShootingFlashPrefab.AddComponent<ParticleSystem>();
-		player.ExplosionPrefab = Make("Explosion", prefabs);
-		player.ExplosionPrefab.AddComponent<ParticleSystem>();
+		player.ExplosionPrefab = explosion;
 		Transform model = player.transform.FindChild("Model");
 		player.ShootingFlashPositions = new[] { Make("Gun", model).transform, Make("Gun", model).transform };
 		player.ShootingFlashPositions[0].localPosition = new Vector3(-0.6f, 0.3f, 2.3f);
@@ -58,7 +60,7 @@ public static partial class Scenes
 		audio.EngineMinVolume = 0.3f;
 		audio.EngineMaxVolume = 1;
 
-		Car opponent = BuildCar(1, CarControlType.Opponent, null, new Vector3(-track.LaneWidth / 2, 0, 0), 10);
+		Car opponent = BuildCar(1, CarControlType.Opponent, null, new Vector3(-track.LaneWidth / 2, 0, 0), 9);
 		opponent.gameObject.AddComponent<TypeDependent>().GameTypes = new List<GameType> { GameType.OneOnOne };
 
 		GameCamera camera = Make("Main Camera").AddComponent<GameCamera>();

@@ -160,7 +160,8 @@ public static partial class Scenes
 	{
 		Transform store = Make("Store", menu).transform;
 		string[] items = { "CASH PACK $10,000", "CASH PACK $50,000", "CASH PACK $150,000", "PREMIUM", "FREE TRIAL", "WATCH VIDEO FOR $5,000" };
-		for (int i = 0; i < items.Length; i++)
+		// In the game a rewarded video is Game Over's CONTINUE, so its store sells no video.
+		for (int i = 0; i < items.Length - (isGameOver ? 1 : 0); i++)
 		{
 			StoreItem item = Add<StoreItem>(store, items[i], default(Rect), items[i]);
 			item.IconPosition = Row(200, 80 + 92 * i, 80, 80);
