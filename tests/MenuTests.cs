@@ -70,6 +70,9 @@ public class MenuTests : Play
 	{
 		Player.Load(0);
 		Player.Wait(5);
+		Player.Click(900, 290);
+		Player.Frames(2);
+		Assert.False(Logged("purchaseProduct"));
 		Click("WATCH A VIDEO, GET $1,000");
 		Assert.Equal(2000, StoreManager.Instance.Cash);
 		Assert.True(Shows("PLAY"));
@@ -82,6 +85,8 @@ public class MenuTests : Play
 		ToMain();
 		Click("PLAY");
 		Transform camera = GameObject.Find("Main Camera").transform;
+		Player.Wait(1.5f);
+		Assert.Equal(Garage.Instance.Cars[0].transform.position.x, camera.position.x, 1);
 		Assert.True(Shows("$1000"));
 		Assert.False(Shows("PREMIUM"));
 

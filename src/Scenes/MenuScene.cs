@@ -44,7 +44,7 @@ public static partial class Scenes
 		Text(wait, "WAITING FOR THE PAYMENT...", Row(340, 320, 600));
 
 		Transform main = Make("Main", m).transform;
-		Button(main, "PLAY", Row(540, 250), "Garage");
+		Add<MainPlayButton>(main, "PLAY", Row(540, 250), "PLAY");
 		Button(main, "OPTIONS", Row(540, 330), "Options");
 		Button(main, "LEADERBOARDS", Row(540, 410), "Choose Leaderboard");
 
@@ -89,7 +89,6 @@ public static partial class Scenes
 		StoreItem offer = Add<StoreItem>(pop, "Offer", default(Rect), "WATCH A VIDEO, GET $1,000");
 		offer.IconPosition = Row(340, 250, 80, 80);
 		offer.TextPosition = Row(430, 250, 420, 80);
-		offer.ButtonPosition = Row(860, 250, 80, 80);
 		offer.isPop = true;
 		Add<StoreBackButton>(pop, "Back", Row(540, 450), "NO THANKS").fromPop = true;
 
