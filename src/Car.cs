@@ -426,7 +426,7 @@ public class Car : MonoBehaviour {
 
 		CurrentUses = PlayerPrefs.GetInt(PlayerPrefsKeys.CarCurrentUses(this), MaximumUses);
 
-		LastRepairStart = DateTime.Parse(PlayerPrefs.GetString(PlayerPrefsKeys.CarLastRepairTime(this), DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)));
+		LastRepairStart = DateTime.Parse(PlayerPrefs.GetString(PlayerPrefsKeys.CarLastRepairTime(this), DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 
 		if (Tires.Length > 0) {
 
@@ -470,7 +470,7 @@ public class Car : MonoBehaviour {
 
 		}
 
-		if (sceneIndex < 2) {
+		if (EngineParticles != null && sceneIndex < 2) {
 
 			EngineParticles.SetActive(false);
 
@@ -512,7 +512,7 @@ public class Car : MonoBehaviour {
 
 		Model.transform.localEulerAngles = new Vector3(Model.transform.localEulerAngles.x, yaw_, Model.transform.localEulerAngles.z);
 
-		float roll = AngleOffset + (Steering * SteeringRollChange) * Mathf.Clamp01(AbsoluteSpeed / MaximumSteeringSpeed) * Direction;
+		float roll = (Steering * SteeringRollChange) * Mathf.Clamp01(AbsoluteSpeed / MaximumSteeringSpeed) * Direction;
 
 		
 
@@ -980,7 +980,7 @@ public class Car : MonoBehaviour {
 
 				GameObject expPrefab = Instantiate(ExplosionPrefab, transform.position, transform.rotation) as GameObject;
 
-				StartCoroutine(DestroyDelayed(expPrefab));
+				GameManager.Instance.StartCoroutine(DestroyDelayed(expPrefab));
 
 			}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using cydarel.Plugins.MobivatePayment;
 using UnityEngine;
@@ -54,7 +55,10 @@ public class GameTests : Play
 	[Fact]
 	public void DrivingByTouchSpeedsUpSteersAndTheCameraAndEngineFollow()
 	{
-		ToGame();
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { ToGame(); } finally { CultureInfo.CurrentCulture = culture; }
+		Assert.False(Logged("FormatException"));
 		AudioSource engine = Me.transform.FindChild("Engine").GetComponent<AudioSource>();
 		float startPitch = engine.pitch, startX = Me.transform.position.x;
 		Transform camera = GameObject.Find("Main Camera").transform;
@@ -131,6 +135,11 @@ public class GameTests : Play
 		Assert.All(first, traffic => Assert.True(traffic == null));
 		Assert.True(GameManager.Instance.Overtakes >= first.Length);
 		Assert.NotEmpty(Track.Instance.SpawnedTraffic);
+
+		Car oncoming = Traffic(-6, 60, true);
+		oncoming.SteeringRollChangeTime = 5;
+		Player.Wait(1);
+		Assert.True(oncoming.Model.transform.up.y > 0.9f);
 	}
 
 	[Fact]
@@ -177,6 +186,8 @@ public class GameTests : Play
 		Assert.Equal(1, GameManager.Instance.Planes);
 		Assert.Equal(ammo - 2, Me.CurrentAmmo);
 		Assert.True(Logged("plays Shot"));
+		Player.Wait(3);
+		Assert.True(GameObject.Find("Explosion(Clone)") == null);
 
 		MobivateManager.Instance.Premium = true;
 		Player.Hold("FIRE");
