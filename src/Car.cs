@@ -340,7 +340,7 @@ public class Car : MonoBehaviour {
 
 		get {
 
-			return GetComponent<Rigidbody>().velocity.z * 9;
+			return GetComponent<Rigidbody>().velocity.z * Global.SpeedFactor;
 
 		}
 
