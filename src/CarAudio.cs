@@ -42,7 +42,7 @@ public class CarAudio : MonoBehaviour {
 
 		car = GetComponent<Car>();
 
-		EffectsSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+		EffectsSource = gameObject.AddComponent<AudioSource>();
 
 		EffectsSource.playOnAwake = false;
 
@@ -56,7 +56,7 @@ public class CarAudio : MonoBehaviour {
 
 		engine.transform.parent = transform;
 
-		EngineSource = engine.AddComponent<AudioSource>() as AudioSource;
+		EngineSource = engine.AddComponent<AudioSource>();
 
 		EngineSource.playOnAwake = false;
 
