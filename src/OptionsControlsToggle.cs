@@ -10,11 +10,11 @@
 
         public override void Draw()
         {
-            bool isTitled = GameInfo.Instance.ControlType == PlayerControlType.Tilt;
+            bool isTilted = GameInfo.Instance.ControlType == PlayerControlType.Tilt;
             bool isTouch = GameInfo.Instance.ControlType == PlayerControlType.Touch;
 
-            bool toggledTilt = GUI.Toggle(TiltPosition, isTitled, string.Empty, TiltStyle);
-            if (!isTitled && toggledTilt)
+            bool toggledTilt = GUI.Toggle(TiltPosition, isTilted, string.Empty, TiltStyle);
+            if (!isTilted && toggledTilt)
             {
                 GameInfo.Instance.ControlType = PlayerControlType.Tilt;
             }
