@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CarShadow : MonoBehaviour {
 
-	public CarShadow () {}
-
-	
-
 	// Use this for initialization
 
 	void Start () {}
