@@ -978,9 +978,9 @@ public class Car : MonoBehaviour {
 
 			if (ExplosionPrefab != null) {
 
-				GameObject expPrefab = Instantiate(ExplosionPrefab, transform.position, transform.rotation) as GameObject;
+				GameObject explosion = Instantiate(ExplosionPrefab, transform.position, transform.rotation) as GameObject;
 
-				GameManager.Instance.StartCoroutine(DestroyDelayed(expPrefab));
+				GameManager.Instance.StartCoroutine(DestroyDelayed(explosion));
 
 			}
 
@@ -1018,9 +1018,9 @@ public class Car : MonoBehaviour {
 
 	
 
-	IEnumerator DestroyDelayed(GameObject expPrefab) {
+	IEnumerator DestroyDelayed(GameObject explosion) {
 		yield return new WaitForSeconds(3.0f);
-		Destroy(expPrefab);
+		Destroy(explosion);
 
 	}
 
